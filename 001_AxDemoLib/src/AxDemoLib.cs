@@ -175,6 +175,16 @@ namespace AxDemoLib
     }
     
     /// <summary>
+    /// ButtonDemo
+    /// </summary>
+    [Guid("60C035B7-318B-4002-B0A6-B394FDBE2799")]
+    [CoClass(typeof(ButtonDemoClass))]
+    [ComImport()]
+    public interface ButtonDemo : IButtonDemo, _IButtonDemoEvents_Event
+    {
+    }
+    
+    /// <summary>
     /// ButtonDemoClass
     /// </summary>
     [ComSourceInterfaces(typeof(AxDemoLib._IButtonDemoEvents))]
@@ -188,6 +198,55 @@ namespace AxDemoLib
         [DispId(1)]
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         public virtual extern void SetText([MarshalAs(UnmanagedType.BStr)] string label);
+        
+        [DispId(-501)]
+        public virtual extern uint BackColor
+        {
+            [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+            get;
+            [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+            set;
+        }
+        
+        [DispId(-503)]
+        public virtual extern uint BorderColor
+        {
+            [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+            get;
+            [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+            set;
+        }
+        
+        [DispId(-505)]
+        public virtual extern int BorderWidth
+        {
+            [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+            get;
+            [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+            set;
+        }
+        
+        [DispId(-513)]
+        public virtual extern uint ForeColor
+        {
+            [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+            get;
+            [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+            set;
+        }
+        
+        [DispId(-517)]
+        public virtual extern string Text
+        {
+            [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+            [return: MarshalAs(UnmanagedType.BStr)]
+            get;
+            [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+            [param: MarshalAs(UnmanagedType.BStr)]
+            set;
+        }
+        
+        public virtual extern event _IButtonDemoEvents_ClickedEventHandler Clicked;
     }
     
     /// <summary>
@@ -202,6 +261,53 @@ namespace AxDemoLib
         [DispId(1)]
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         void SetText([MarshalAs(UnmanagedType.BStr)] string label);
+        
+        [DispId(-501)]
+        uint BackColor
+        {
+            [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+            get;
+            [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+            set;
+        }
+        
+        [DispId(-503)]
+        uint BorderColor
+        {
+            [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+            get;
+            [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+            set;
+        }
+        
+        [DispId(-505)]
+        int BorderWidth
+        {
+            [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+            get;
+            [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+            set;
+        }
+        
+        [DispId(-513)]
+        uint ForeColor
+        {
+            [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+            get;
+            [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+            set;
+        }
+        
+        [DispId(-517)]
+        string Text
+        {
+            [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+            [return: MarshalAs(UnmanagedType.BStr)]
+            get;
+            [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+            [param: MarshalAs(UnmanagedType.BStr)]
+            set;
+        }
     }
     
     /// <summary>
@@ -221,5 +327,16 @@ namespace AxDemoLib
         [DispId(1)]
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         void Clicked();
+    }
+    
+    /// <summary>
+    /// _IButtonDemoEvents_Event
+    /// </summary>
+    [ComEventInterface(typeof(_IButtonDemoEvents), typeof(_IButtonDemoEvents_EventProvider))]
+    [ComVisible(false)]
+    public interface _IButtonDemoEvents_Event
+    {
+        
+        event _IButtonDemoEvents_ClickedEventHandler Clicked;
     }
 }
