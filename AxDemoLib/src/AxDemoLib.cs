@@ -253,7 +253,7 @@ namespace AxDemoLib
     /// IButtonDemo
     /// </summary>
     [Guid("60C035B7-318B-4002-B0A6-B394FDBE2799")]
-    [TypeLibType(((short)(4288)))]
+    [TypeLibType(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FNonExtensible | TypeLibTypeFlags.FDispatchable)]
     [ComImport()]
     public interface IButtonDemo
     {
@@ -314,7 +314,7 @@ namespace AxDemoLib
     /// _IButtonDemoEvents
     /// </summary>
     [Guid("B5A3F42B-E651-4A34-9C9C-FD333E0081A8")]
-    [TypeLibType(((short)(4096)))]
+    [TypeLibType(TypeLibTypeFlags.FDispatchable)]
     [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     [ComImport()]
     public interface _IButtonDemoEvents
