@@ -297,8 +297,7 @@ namespace AxAxDemoLib
         /// </summary>
         public virtual void Clicked()
         {
-            System.EventArgs e = new System.EventArgs();
-            this.parent.RaiseOnClicked(parent, e);
+            this.parent.RaiseOnClicked(parent, new System.EventArgs());
         }
     }
 }

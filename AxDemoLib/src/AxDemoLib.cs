@@ -62,28 +62,10 @@ namespace AxDemoLib
         
         private void Init()
         {
-            IConnectionPoint oConnectionPoint = null;
-            // Byte-array form of the _IButtonDemoEvents interface GUID; FindConnectionPoint must
-            // be given this interface ID to locate the click event source.
-            Guid _IButtonDemoEventsGuid = new Guid(new byte[] {
-                        43,
-                        244,
-                        163,
-                        181,
-                        81,
-                        230,
-                        52,
-                        74,
-                        156,
-                        156,
-                        253,
-                        51,
-                        62,
-                        0,
-                        129,
-                        168});
-            this.m_ConnectionPointContainer.FindConnectionPoint(ref _IButtonDemoEventsGuid, out oConnectionPoint);
-            this.m_ConnectionPoint = oConnectionPoint;
+            // FindConnectionPoint must be given the _IButtonDemoEvents interface ID to locate the
+            // click event source.
+            Guid _IButtonDemoEventsGuid = typeof(_IButtonDemoEvents).GUID;
+            this.m_ConnectionPointContainer.FindConnectionPoint(ref _IButtonDemoEventsGuid, out this.m_ConnectionPoint);
             this.m_aEventSinkHelpers = new System.Collections.ArrayList();
         }
         
@@ -103,11 +85,9 @@ namespace AxDemoLib
                     this.Init();
                 }
                 _IButtonDemoEvents_SinkHelper oSink = new _IButtonDemoEvents_SinkHelper();
-                int nCookie = 0;
                 // Advise comes before the sink is stored, so if it throws, nothing is added to the
                 // list and no cookie has to be undone.
-                this.m_ConnectionPoint.Advise(oSink, out nCookie);
-                oSink.m_dwCookie = nCookie;
+                this.m_ConnectionPoint.Advise(oSink, out oSink.m_dwCookie);
                 oSink.m_ClickedDelegate = value;
                 this.m_aEventSinkHelpers.Add(oSink);
             }
